@@ -83,9 +83,8 @@ namespace demoFileHandling
         for (int i = 0; i < 5; ++i)
         {
           string line = sr.ReadLine();
-          // A null line at end of file is not equal to "", so short files print empty lines up to
-          // the five-line limit.
-          if (line == "")
+          // The end of the file (a null line) stops the loop as an empty line does.
+          if (string.IsNullOrEmpty(line))
             break;
           Console.Write("\n {0}", line);
         }
