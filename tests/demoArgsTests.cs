@@ -53,12 +53,12 @@ namespace demoFileHandling
     [Fact]
     public void showsTopFiveLinesOfLastCsFileFound()
     {
-      string[] files = { "sub/a.cs=a1", "b.cs=1\n2\n3\n4\n5\n6\n", "c.txt=c" };
+      string[] files = { "sub/a.cs=a1", "b.cs=1\n\n3\n4\n5\n6\n", "c.txt=c" };
       string output = run("002_demoFileHandling", files, "sub/*.cs", "*.*");
       Assert.StartsWith("\n  Demonstrating Command Line Argument Handling ", output);
       Assert.Contains("\n    a.cs", output);
       Assert.Contains("\n    c.txt", output);
-      Assert.EndsWith("Top few lines of last C# file\n 1\n 2\n 3\n 4\n 5\n\n", output);
+      Assert.EndsWith("Top few lines of last C# file\n 1\n \n 3\n 4\n 5\n\n", output);
     }
 
     [Fact]

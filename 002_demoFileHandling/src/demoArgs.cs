@@ -79,12 +79,12 @@ namespace demoFileHandling
       {
         // If no C# file was found, lastCS is still empty, File.OpenText throws, and the catch
         // below reports it.
-        StreamReader sr = File.OpenText(lastCS);
+        using StreamReader sr = File.OpenText(lastCS);
         for (int i = 0; i < 5; ++i)
         {
           string line = sr.ReadLine();
-          // The end of the file (a null line) stops the loop as an empty line does.
-          if (string.IsNullOrEmpty(line))
+          // The end of the file (a null line) stops the loop; an empty line is printed.
+          if (line == null)
             break;
           Console.Write("\n {0}", line);
         }
